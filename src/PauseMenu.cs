@@ -6,8 +6,7 @@ using UnityEngine.SceneManagement;
 public class PauseMenu : MonoBehaviour {
 
 	/// <summary>
-	/// Static, so other scripts can read the pause state; it is not reset on scene load, so
-	/// LoadMenu leaves it as it was.
+	/// Static, so other scripts can read the pause state; LoadMenu resets it through Resume.
 	/// </summary>
 	public static bool GameIsPaused = false;
 
@@ -59,7 +58,8 @@ public class PauseMenu : MonoBehaviour {
 
 		Debug.Log("Loading menu..");
 
-		// timeScale stays at 0 here unless Resume ran first, so the loaded scene starts frozen.
+		Resume();	//so the loaded scene does not start frozen
+
 		SceneManager.LoadScene(sceneName);
 
 	}

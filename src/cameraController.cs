@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Follows the target at a fixed offset and drags the two boundary objects with it, clamped to the
-/// starting position.
+/// starting position, highY and x 64.8.
 /// </summary>
 public class cameraController : MonoBehaviour
 {
@@ -90,15 +90,15 @@ public class cameraController : MonoBehaviour
 			transform.position = new Vector3 (lowX, transform.position.y, transform.position.z);
 			leftBoundry.transform.position = new Vector3 (lowXb1, leftBoundry.transform.position.y, leftBoundry.transform.position.z);
 			rightBoundry.transform.position = new Vector3 (lowXb2, rightBoundry.transform.position.y, rightBoundry.transform.position.z);
+		}
 
-			//If camera position is greater than x bound of 64.8f
-			if (transform.position.x > 64.8f) {
+		//If camera position is greater than x bound of 64.8f
+		if (transform.position.x > 64.8f) {
 
-				transform.position = new Vector3 (64.8f, transform.position.y, transform.position.z);
-				leftBoundry.transform.position = new Vector3 (64.8f, leftBoundry.transform.position.y, leftBoundry.transform.position.z);
-				rightBoundry.transform.position = new Vector3 (64.8f, rightBoundry.transform.position.y, rightBoundry.transform.position.z);
+			transform.position = new Vector3 (64.8f, transform.position.y, transform.position.z);
+			leftBoundry.transform.position = new Vector3 (64.8f, leftBoundry.transform.position.y, leftBoundry.transform.position.z);
+			rightBoundry.transform.position = new Vector3 (64.8f, rightBoundry.transform.position.y, rightBoundry.transform.position.z);
 
-			}
-		}	
+		}
 	}
 }
